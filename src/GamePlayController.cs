@@ -127,6 +127,7 @@ public class GamePlayController : MonoBehaviour {
 		Debug.Log("tolo--上车选择的车是："+index);
 		MyAdvertisementManager.OnShowNativeAds(5);
 		VehiclesController.SelectVehicle (index);
+		SelectedVehicle = VehiclesController.GetComponent<VehicleStandardInput>().target.gameObject;
 		SelectingVehicleHelp (index);
 	}
 
@@ -257,6 +258,7 @@ public class GamePlayController : MonoBehaviour {
 		Debug.Log("tolo--下车Stopping vehicles");
 		MyAdvertisementManager.OnShowNativeAds(5);
 		VehiclesController.DisableVehicle (VehiclesController.GetComponent<VehicleStandardInput>().target);
+		SelectedVehicle = null;
 	}
 	
 	void InitValues(){

@@ -1,0 +1,6 @@
+public class MASHGameplaySettings {
+
+	public static int getTotalNoOfLevels(){
+		return 20;
+	}
+}
