@@ -503,7 +503,15 @@ public class AdInitializer : MonoBehaviour
 
     public static void ShowAdWithAdEvent(AdvertisementType typeToShow)
     {
-
+        switch (typeToShow)
+        {
+            case AdvertisementType.Admob: ShowAdmobIntestetial(); break;
+            case AdvertisementType.Chartboost: ShowChartboost(); break;
+            case AdvertisementType.UnityAd: ShowUnityAds(); break;
+            case AdvertisementType.AppLovin: ShowAppLovinInterstetial(); break;
+            case AdvertisementType.AdColony: ShowAdColonyInterstetial(); break;
+            case AdvertisementType.Vungle: ShowVungleAd(); break;
+        }
     }
 
     public static AdvertisementType FindNextAdEventToShowOnAdEventFailure(AdvertisementType ae)

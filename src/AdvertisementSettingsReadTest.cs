@@ -44,6 +44,7 @@ public class AdvertisementSettingsReadTest : MonoBehaviour {
 
 	public void ShowAllAds()
 	{
+		Handler.ShowAllAds ();
 	}
 
 	public void TestAdToShowAtSelectedEvent()

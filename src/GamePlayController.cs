@@ -128,6 +128,7 @@ public class GamePlayController : MonoBehaviour {
 		MyAdvertisementManager.OnShowNativeAds(5);
 		VehiclesController.SelectVehicle (index);
 		SelectedVehicle = VehiclesController.GetComponent<VehicleStandardInput>().target.gameObject;
+		SelectedVehicle.SendMessage ("StartComsumption", SendMessageOptions.DontRequireReceiver);
 		SelectingVehicleHelp (index);
 	}
 
@@ -258,6 +259,7 @@ public class GamePlayController : MonoBehaviour {
 		Debug.Log("tolo--下车Stopping vehicles");
 		MyAdvertisementManager.OnShowNativeAds(5);
 		VehiclesController.DisableVehicle (VehiclesController.GetComponent<VehicleStandardInput>().target);
+		SelectedVehicle.SendMessage ("StopComsumption", SendMessageOptions.DontRequireReceiver);
 		SelectedVehicle = null;
 	}
 	

@@ -1,0 +1,48 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using ChartboostSDK;
+using Xunit;
+
+public class AdTests
+{
+	[Fact]
+	public void AdAtGameEventShowsTheReadyAdOfTheNetworkTheSettingsChoose()
+	{
+		Play.Fresh();
+		Chartboost.MakeAdReady(CBLocation.Default);
+		string output = Play.Output(() => AdInitializer.ShowAdWithEventType(AdvertisementEventType.PlayButtonPress));
+		Assert.Contains("AD SHOWN: Chartboost", output);
+	}
+
+	[Fact]
+	public void AdAtGameEventHandsOnToTheNextNetworkInFailureStack()
+	{
+		Play.Fresh();
+		AppLovin.MakeAdReady();
+		string output = Play.Output(() => AdInitializer.ShowAdWithEventType(AdvertisementEventType.PlayButtonPress));
+		Assert.Contains("Next Ad To Show After Failure of Chartboost is AppLovin", output);
+		Assert.Contains("AD SHOWN: AppLovin", output);
+	}
+
+	[Fact]
+	public void AdAtGameEventWithNoAdReadyStopsAfterTenFailures()
+	{
+		Play.Fresh();
+		string output = Play.Output(() => AdInitializer.ShowAdWithEventType(AdvertisementEventType.PlayButtonPress));
+		Assert.Contains("Ads Failed Till Now 10", output);
+		Assert.DoesNotContain("Ads Failed Till Now 11", output);
+		Assert.Contains("Reached Failure Limit, NO AD SHOWN", output);
+		Assert.DoesNotContain("AD SHOWN:", output);
+	}
+
+	[Fact]
+	public void AdsTestSceneShowAllAdsPicksAnAdForEveryEventNotSkipping()
+	{
+		Play.Fresh();
+		AdvertisementSettingsReadTest screen = Play.Open<AdvertisementSettingsReadTest>(Scenes.AdsTest);
+		string output = Play.Output(screen.ShowAllAds);
+		int picking = screen.Handler.AdEvents.Count(e => e.SkipCount == 0);
+		Assert.True(picking > 0);
+		Assert.Equal(picking, Regex.Matches(output, "Generating Ad").Count);
+	}
+}
