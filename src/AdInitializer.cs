@@ -771,7 +771,7 @@ public class AdInitializer : MonoBehaviour
 
     public static void UnlockAllLevels()
     {
-        PlayerPrefs.SetInt("UnlockedLevelsCount", PlayerPrefs.GetInt("TotalLevels"));
+        PlayerPrefs.SetInt("lockFrom", PlayerPrefs.GetInt("TotalLevels") - 1);
     }
 
     public static void ShowStartButtonPressAdd()
@@ -784,7 +784,7 @@ public class AdInitializer : MonoBehaviour
 
         RatingSystem.Instance.EventDidOccur("GameStart");
 
-        LogFlurryEvent("GamePlay Start " + PlayerPrefs.GetInt("SelectedLevel"));
+        LogFlurryEvent("GamePlay Start " + PlayerPrefs.GetInt("LevelNo"));
         ShowAdWithEventType(AdvertisementEventType.GameplayStart);
         Analytics.MonoSingleton<Analytics.Flurry>.Instance.EndLogEvent("GameplayStart Session");
         Analytics.MonoSingleton<Analytics.Flurry>.Instance.BeginLogEvent("GameplayStart Session");

@@ -36,10 +36,9 @@ public class AdvertisementEvent
 	{
 		if(SkipCount!=0)
 		{
-			// Key is built but not used; the counter is stored under one shared preference name
-			// for every event.
+			// Each event keeps its own counter.
 			string Key=DefinedName.ToString()+"SkipCount";
-			int value=PlayerPrefs.GetInt("SkipCountStr");
+			int value=PlayerPrefs.GetInt(Key);
 			value++;
 			// With SkipCount 2 the stored value cycles 1, 2, 0, so only every third call reaches
 			// the random pick.
@@ -48,7 +47,7 @@ public class AdvertisementEvent
 				value=0;
 				Debug.Log("Have To Skip Ad "+(SkipCount-value)+" Times");
 			}
-			PlayerPrefs.SetInt(("SkipCountStr"),value);
+			PlayerPrefs.SetInt(Key,value);
 
 			if(value!=0) return AdvertisementType.NONE;
 		}

@@ -14,7 +14,7 @@ public class AdvertisementHandler
 
 	 /// <summary>
 	 /// Loads settings from the device copy first, then from the bundled file, which is also copied
-	 /// to the device. Failing both, it writes the built-in XML to the device.
+	 /// to the device. Failing both, it writes the built-in XML to the device and loads it.
 	 /// </summary>
 	 AdvertisementHandler ()
 	{
@@ -49,9 +49,9 @@ public class AdvertisementHandler
 			{
 				Debug.LogError("No File Found At Assets As Well... Trying To Save Hard Coded XML To Storage");
 
-				 // Only the device file is written here; XMLDoc1 stays empty, so the load below
-				 // finds no events and uses the default failure order.
+				 // The built-in XML is written to the device and loaded below.
 				 ReplaceLocalXMLFileWithFileData(GetFileXMLData());
+				 XMLDoc1.LoadXml(GetFileXMLData());
 			}
 		}
 		
@@ -199,15 +199,13 @@ public class AdvertisementHandler
 			} 
 		}
 		
-		// The count includes every child node of FailureStack, while only AdvertisementType
-		// children are filled, so any other child leaves a trailing Admob entry, the default enum
-		// value.
+		// Only AdvertisementType children are counted, as only they are filled.
 		XmlNodeList failureStackList=newXml.GetElementsByTagName("FailureStack");
 		int failureStackCount=0;
 		for(int i=0;i<failureStackList.Count;i++)//Failure Stack XML Nodes
 		{
 			XmlNodeList failureStackTypeList=((XmlNode)((XmlElement)failureStackList[i])).ChildNodes;
-			failureStackCount+=(failureStackTypeList).Count;
+			failureStackCount+=GetAdvertisementTypeNodesCountInNodes(failureStackTypeList);
 		}
 		// Order used when the file has no failure stack entries.
 		if(failureStackCount==0)
@@ -286,9 +284,8 @@ public class AdvertisementHandler
 						{
 							if(ServiceNameAdvertisement=="UnityAd")
 							{
-								// GetValueFromInnerNode returns null when the key is absent; null
-								// differs from string.Empty, so the setter below still runs with
-								// null.
+								// GetValueFromInnerNode returns string.Empty when the key is absent,
+								// so the setter below leaves the earlier value.
 								UnityAdAndroid=GetValueFromInnerNode(advertisementServiceIdIDNameNodes,"UnityAds");
 							}
 							
@@ -376,9 +373,7 @@ public class AdvertisementHandler
 		}
 		if(adShowDelayFromXML!=string.Empty)
 		{
-			// float.Parse uses the current culture, so a comma decimal locale can read "1.5"
-			// differently or throw.
-			adSetting.SetAD_SHOW_DELAY(float.Parse(adShowDelayFromXML));
+			adSetting.SetAD_SHOW_DELAY(float.Parse(adShowDelayFromXML,System.Globalization.CultureInfo.InvariantCulture));
 		}
 		
 		// The prompt is enabled only when a LiveVersion child exists; SkipCount and Text must then
@@ -423,7 +418,7 @@ public class AdvertisementHandler
 			AdInitializer.ShouldShowUpdateDialogue=true;
 			AdInitializer.UpdateDialogueSkipCount=int.Parse(UpdateDialogueSkipCount);
 			AdInitializer.UpdateDialogueText=UpdateDialogueText;
-			AdInitializer.UpdateDialogueVersion=float.Parse(UpdateDialogueChangeLog);
+			AdInitializer.UpdateDialogueVersion=float.Parse(UpdateDialogueChangeLog,System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		// Must run after all events are filled, because picking relies on the ranges and
@@ -445,7 +440,7 @@ public class AdvertisementHandler
 	
 	/// <summary>
 	/// Finds the AdvertisementIDName child whose Name attribute equals key and returns its Value
-	/// text, or null when none matches.
+	/// text, or string.Empty when none matches.
 	/// </summary>
 	public string GetValueFromInnerNode(XmlNodeList list, string key)
 	{
@@ -469,7 +464,7 @@ public class AdvertisementHandler
 				}
 			}
 		}
-		return null;
+		return string.Empty;
 	}
 	
 	/// <summary>

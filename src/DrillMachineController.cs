@@ -21,10 +21,12 @@ public class DrillMachineController : MonoBehaviour {
 	public GameObject statusBar;
 	public GameObject statusControll;
 	public int cropDrillCount;
+	public bool flag;
 	
 	void Start () {
 		isDrillAttach = false;
 		isDrillDown = false;
+		flag = true;
 		drillAttachBtn.SetActive (false);
 		drillUpDownBtn.SetActive (false);
 		statusControll.SetActive (false);
@@ -183,19 +185,18 @@ public class DrillMachineController : MonoBehaviour {
 	}
 
 	void DrillCropStatus(){
-		// The current count is read before the increment below, so the first sown crop shows 0.
-		// With MinCropsToDrill 40, completion fires on the 41st crop, when the count reaches 40.
+		// The crop just sown is counted first, so MinCropsToDrill 40 completes on the 40th crop.
+		cropDrillCount++;
 		CurrentFarmStatus = cropDrillCount;
 		MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToDrill;
 		FarmStatus();
 		Debug.Log (("CropsCultivated " + CurrentFarmStatus + " min crops to Cultivate " + MaxFarmStatus));
-		// Any crop sown after the threshold passes schedules completion again, and each run awards
-		// coins again.
-		if (CurrentFarmStatus >= MaxFarmStatus) {
+		// flag makes completion fire only once, however many crops are sown past the threshold.
+		if (CurrentFarmStatus >= MaxFarmStatus && flag) {
+			flag = false;
 			gController.ObjectiveText.text="Congratulations . . . Level Upgraded ";
 			Invoke ("DrillGameCompleted", 1f);
 		}
-		cropDrillCount++;
 	}
 
 	void DrillGameCompleted()

@@ -310,8 +310,7 @@ public class GamePlayController : MonoBehaviour {
 	}
 
 	public void ShowSpecificArrow(){
-		// Shows arrow 17 but hides 16; the two are not a pair.
-		EnableArrowWithIndex (17);
+		EnableArrowWithIndex (16);
 	}
 
 	public void HideSpecificArrow(){
@@ -473,8 +472,6 @@ public class GamePlayController : MonoBehaviour {
 
 	public void GameOver(){
 		GameOverController.SetActive (true);
-		// A lost game still goes through the completion path, including the unlock check.
-		Invoke ("FinalGameComplete", 1f);
 	}
 
 	public void OutOfFuel(){

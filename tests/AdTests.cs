@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using ChartboostSDK;
+using UnityEngine;
 using Xunit;
 
 public class AdTests
@@ -44,5 +45,15 @@ public class AdTests
 		int picking = screen.Handler.AdEvents.Count(e => e.SkipCount == 0);
 		Assert.True(picking > 0);
 		Assert.Equal(picking, Regex.Matches(output, "Generating Ad").Count);
+	}
+
+	[Fact]
+	public void GameplayStartAdLogsTheChosenLevel()
+	{
+		Play.Fresh();
+		PlayerPrefs.SetInt("LevelNo", 4);
+		string output = Play.Output(AdInitializer.ShowGamePlayStartAdd);
+		Assert.Contains("Flurry event: GamePlay Start 4 v 1.0", output);
+		Assert.Contains("Flurry event: GameplayStart", output);
 	}
 }

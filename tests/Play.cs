@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -15,7 +16,22 @@ public static class Play
 	{
 		Engine.Reset();
 		Engine.SceneBuilder = Scenes.Build;
+		File.Delete(DeviceSettingsFile);
+		typeof(AdInitializer).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		AdInitializer.ShouldShowUpdateDialogue = false;
+		MASHSettings.Instance = new MASHSettings();
+		MyAdvertisementManager.isFirstInGame = true;
+		ReloadAdSettings();
 		return Open<MainMenuUI>("MainMenu");
+	}
+
+	public static string DeviceSettingsFile { get { return Application.persistentDataPath + "/" + MASHSettings.getANDROID_PACKAGE() + ".xml"; } }
+
+	/// <summary>The ad settings as the next launch reads them.</summary>
+	public static AdvertisementHandler ReloadAdSettings()
+	{
+		typeof(AdvertisementHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		return AdvertisementHandler.GetInstance();
 	}
 
 	public static T Open<T>(string scene) where T : UnityEngine.Object
