@@ -15,7 +15,7 @@ public class AdSettingsTests
 	}
 
 	[Fact]
-	public void SettingsComeFromTheDeviceCopyElseTheBundledFileWhichIsCopiedToTheDevice()
+	public void Job15_SettingsComeFromTheDeviceCopyElseTheBundledFileWhichIsCopiedToTheDevice()
 	{
 		Play.Fresh();
 		Assert.True(File.Exists(Play.DeviceSettingsFile));
@@ -28,7 +28,7 @@ public class AdSettingsTests
 	}
 
 	[Fact]
-	public void SettingsFallBackToTheBuiltInXmlWhenNoFileCanBeRead()
+	public void Job15_SettingsFallBackToTheBuiltInXmlWhenNoFileCanBeRead()
 	{
 		string bundled = Path.Combine(System.AppContext.BaseDirectory, "MASHAds", "ManualXML", "com.example.farming.xml");
 		File.Move(bundled, bundled + ".away");
@@ -47,7 +47,7 @@ public class AdSettingsTests
 	}
 
 	[Fact]
-	public void EachEventKeepsItsOwnSkipCount()
+	public void Job15_EachEventKeepsItsOwnSkipCount()
 	{
 		Play.Fresh();
 		AdvertisementHandler handler = AdvertisementHandler.GetInstance();
@@ -58,7 +58,7 @@ public class AdSettingsTests
 	}
 
 	[Fact]
-	public void IdsGoToTheSettingsAndAMissingIdLeavesTheEarlierOne()
+	public void Job15_IdsGoToTheSettingsAndAMissingIdLeavesTheEarlierOne()
 	{
 		Play.Fresh();
 		AdvertisementHandler handler = AdvertisementHandler.GetInstance();
@@ -72,7 +72,7 @@ public class AdSettingsTests
 	}
 
 	[Fact]
-	public void FailureStackHoldsOnlyItsAdvertisementTypes()
+	public void Job15_FailureStackHoldsOnlyItsAdvertisementTypes()
 	{
 		Play.Fresh();
 		AdvertisementHandler handler = AdvertisementHandler.GetInstance();
@@ -81,7 +81,7 @@ public class AdSettingsTests
 	}
 
 	[Fact]
-	public void DelayBrandAndUpdateVersionAreReadWhateverTheDeviceCulture()
+	public void Job15_DelayBrandAndUpdateVersionAreReadWhateverTheDeviceCulture()
 	{
 		Play.Fresh();
 		CultureInfo culture = CultureInfo.CurrentCulture;

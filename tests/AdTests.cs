@@ -7,7 +7,7 @@ using Xunit;
 public class AdTests
 {
 	[Fact]
-	public void AdAtGameEventShowsTheReadyAdOfTheNetworkTheSettingsChoose()
+	public void Job17_AdAtGameEventShowsTheReadyAdOfTheNetworkTheSettingsChoose()
 	{
 		Play.Fresh();
 		Chartboost.MakeAdReady(CBLocation.Default);
@@ -16,7 +16,7 @@ public class AdTests
 	}
 
 	[Fact]
-	public void AdAtGameEventHandsOnToTheNextNetworkInFailureStack()
+	public void Job17_AdAtGameEventHandsOnToTheNextNetworkInFailureStack()
 	{
 		Play.Fresh();
 		AppLovin.MakeAdReady();
@@ -26,7 +26,7 @@ public class AdTests
 	}
 
 	[Fact]
-	public void AdAtGameEventWithNoAdReadyStopsAfterTenFailures()
+	public void Job17_AdAtGameEventWithNoAdReadyStopsAfterTenFailures()
 	{
 		Play.Fresh();
 		string output = Play.Output(() => AdInitializer.ShowAdWithEventType(AdvertisementEventType.PlayButtonPress));
@@ -37,7 +37,7 @@ public class AdTests
 	}
 
 	[Fact]
-	public void AdsTestSceneShowAllAdsPicksAnAdForEveryEventNotSkipping()
+	public void Job22_AdsTestSceneShowAllAdsPicksAnAdForEveryEventNotSkipping()
 	{
 		Play.Fresh();
 		AdvertisementSettingsReadTest screen = Play.Open<AdvertisementSettingsReadTest>(Scenes.AdsTest);
@@ -48,7 +48,7 @@ public class AdTests
 	}
 
 	[Fact]
-	public void GameplayStartAdLogsTheChosenLevel()
+	public void Job17_GameplayStartAdLogsTheChosenLevel()
 	{
 		Play.Fresh();
 		PlayerPrefs.SetInt("LevelNo", 4);

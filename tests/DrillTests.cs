@@ -4,7 +4,7 @@ using Xunit;
 public class DrillTests
 {
 	[Fact]
-	public void SeedDrillSowsEachCropOnceAndCompletesOnceAtTheTarget()
+	public void Job09_SeedDrillSowsEachCropOnceAndCompletesOnceAtTheTarget()
 	{
 		Play.Fresh();
 		GamePlayController gameplay = Play.Level(3);

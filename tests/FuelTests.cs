@@ -4,7 +4,7 @@ using Xunit;
 public class FuelTests
 {
 	[Fact]
-	public void FuelDrainsWhileDrivenStopsWhenLeftAndRunsOutIntoTheFuelScreen()
+	public void Job12_FuelDrainsWhileDrivenStopsWhenLeftAndRunsOutIntoTheFuelScreen()
 	{
 		Play.Fresh();
 		GamePlayController gameplay = Play.Level(0);
@@ -15,6 +15,11 @@ public class FuelTests
 		gameplay.StoppingVehicle();
 		Engine.Run(2f);
 		Assert.Equal(99.97f, fuel.Fuel, 3);
+		fuel.StartHeavyComsumption();
+		Engine.Run(2.5f);
+		fuel.StopHeavyComsumption();
+		Engine.Run(2f);
+		Assert.Equal(99.82f, fuel.Fuel, 3);
 
 		fuel.Fuel = 0;
 		gameplay.SelectingVehicle(2);

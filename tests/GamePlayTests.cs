@@ -5,7 +5,7 @@ using Xunit;
 public class GamePlayTests
 {
 	[Fact]
-	public void LevelStartSetsUpOnlyTheChosenLevelAndItsTask()
+	public void Job05_LevelStartSetsUpOnlyTheChosenLevelAndItsTask()
 	{
 		Play.Fresh();
 		GamePlayController gameplay = Play.Level(0);
@@ -27,7 +27,7 @@ public class GamePlayTests
 	}
 
 	[Fact]
-	public void DrivingSelectsTheVehicleAndGivesTheNextObjective()
+	public void Job06_DrivingSelectsTheVehicleAndGivesTheNextObjective()
 	{
 		Play.Fresh();
 		GamePlayController gameplay = Play.Level(0);
@@ -42,7 +42,7 @@ public class GamePlayTests
 	}
 
 	[Fact]
-	public void LevelFlowPausesCompletesUnlocksAndMovesOn()
+	public void Job07_LevelFlowPausesCompletesUnlocksAndMovesOn()
 	{
 		Play.Fresh();
 		GamePlayController gameplay = Play.Level(0);
@@ -74,7 +74,7 @@ public class GamePlayTests
 	}
 
 	[Fact]
-	public void LostGameOpensOnlyTheGameOverScreen()
+	public void Job07_LostGameOpensOnlyTheGameOverScreen()
 	{
 		Play.Fresh();
 		GamePlayController gameplay = Play.Level(0);
@@ -86,7 +86,7 @@ public class GamePlayTests
 	}
 
 	[Fact]
-	public void SpecificArrowShownIsTheOneHidden()
+	public void Job08_SpecificArrowShownIsTheOneHidden()
 	{
 		Play.Fresh();
 		GamePlayController gameplay = Play.Level(0);

@@ -4,7 +4,7 @@ using Xunit;
 public class StoreTests
 {
 	[Fact]
-	public void StoreRewardsAddCoinsDiamondsAndUnlockEverything()
+	public void Job19_StoreRewardsAddCoinsDiamondsAndUnlockEverything()
 	{
 		Play.Fresh();
 		AdInitializer.PurchaseCoinsOne();
