@@ -46,12 +46,7 @@ namespace UnityEngine
 		/// <summary>A fresh start: no objects, no saved prefs, normal time.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in Objects) go.DestroyAll();
-			Objects.Clear();
-			behaviours.Clear();
-			started.Clear();
-			invocations.Clear();
-			routines.Clear();
+			ClearScene();
 			PlayerPrefs.DeleteAll();
 			Time.timeScale = 1f;
 			AudioListener.volume = 1f;
@@ -87,14 +82,19 @@ namespace UnityEngine
 		{
 			string scene = PendingScene;
 			PendingScene = null;
+			ClearScene();
+			ActiveScene = scene;
+			if (SceneBuilder != null) SceneBuilder(scene);
+		}
+
+		static void ClearScene()
+		{
 			foreach (GameObject go in Objects) go.DestroyAll();
 			Objects.Clear();
 			behaviours.Clear();
 			started.Clear();
 			invocations.Clear();
 			routines.Clear();
-			ActiveScene = scene;
-			if (SceneBuilder != null) SceneBuilder(scene);
 		}
 
 		internal static void Add(MonoBehaviour b)
@@ -110,7 +110,7 @@ namespace UnityEngine
 
 		internal static void Cancel(MonoBehaviour owner, string method)
 		{
-			invocations.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
+			invocations.RemoveAll(i => i.Owner == owner && i.Method == method);
 		}
 
 		static void RunInvocations()
