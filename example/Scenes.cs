@@ -185,12 +185,12 @@ public static class Scenes
 		gp.CropMaterials = new[] { new Material { name = "Crop" }, new Material { name = "CropField" } };
 		gp.WheatTexture = new Texture { name = "Wheat" };
 		gp.RiceTexture = new Texture { name = "Rice" };
-		gp.WheatBagsPickPlace = Make("WheatBagsPickPlace");
+		gp.WheatBagsPickPlace = BuildPickPlace(gp, "WheatBagsPickPlace");
 		gp.truckWheatBags = Make("truckWheatBags");
 		gp.tralliParticle = Make("tralliParticle");
-		gp.AssetsPickPlace = Make("AssetsPickPlace");
+		gp.AssetsPickPlace = BuildPickPlace(gp, "AssetsPickPlace");
 		gp.truckAssets = Make("truckAssets");
-		gp.AnimalsPickPlace = Make("AnimalsPickPlace");
+		gp.AnimalsPickPlace = BuildPickPlace(gp, "AnimalsPickPlace");
 		gp.truckAnimals = Make("truckAnimals");
 		gp.ShadePositionForWheat = Make("ShadePositionForWheat");
 		gp.ThreshorPositionForWheat = Make("ThreshorPositionForWheat").transform;
@@ -291,25 +291,32 @@ public static class Scenes
 		pipe.Anim = Animated("PipeAnim", 0.5f);
 	}
 
+	static GameObject BuildPickPlace(GamePlayController gp, string name)
+	{
+		GameObject place = Body(name, "PickPlace");
+		place.AddComponent<PickPlace>().gController = gp;
+		return place;
+	}
+
 	static GameObject BuildSellingPlace(GamePlayController gp, string name)
 	{
 		GameObject place = Body(name, "SellPlace");
 		SellingWheat selling = place.AddComponent<SellingWheat>();
 		selling.gController = gp;
-		selling.parking = Make(name + "Parking");
+		selling.parking = Make(name + "Parking", null, false);
 		selling.stopImageObj = Make(name + "StopImage", selling.parking);
 		selling.Shade = Make(name + "Shade");
 		selling.TTralliPos = Make(name + "TTralliPos").transform;
 		selling.TTralliPos.position = new Vector3(10, 0, 20);
 		selling.TralliPos = Make(name + "TralliPos").transform;
 		selling.TralliPos.position = new Vector3(10, 0, 14);
-		selling.sellingCamera = Make(name + "SellingCamera");
+		selling.sellingCamera = Make(name + "SellingCamera", null, false);
 		selling.MainCamera = Make(name + "MainCamera");
 		selling.UnloadButton = Make(name + "UnloadButton", null, false);
 		selling.DisSelectButton = Make(name + "DisSelectButton");
 		selling.DriveControlls = Make(name + "DriveControlls");
-		selling.SellMan = Make(name + "SellMan");
-		selling.SellPeople = Make(name + "SellPeople");
+		selling.SellMan = Make(name + "SellMan", null, false);
+		selling.SellPeople = Make(name + "SellPeople", null, false);
 		selling.tractorTralliMan = Make(name + "TractorTralliMan");
 		return place;
 	}

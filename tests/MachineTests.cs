@@ -80,7 +80,7 @@ public class MachineTests
 	}
 
 	[Fact]
-	public void Job11_TrolleyStoredAfterFiveSecondsInTheZoneAndLeavingEarlyResetsTheWait()
+	public void Job11_TrolleyStoredAfterFiveSecondsInTheZoneLeavingEarlyResetsTheWaitAndTransportLoadsAtThePickPlace()
 	{
 		Play.Fresh();
 		GamePlayController gameplay = Play.Level(2);
@@ -108,6 +108,24 @@ public class MachineTests
 		Engine.Run(3f);
 		Assert.False(gameplay.GameCompleteController.activeSelf);
 		Engine.Run(2f);
+		Assert.True(gameplay.GameCompleteController.activeSelf);
+
+		Play.Fresh();
+		gameplay = Play.Level(4);
+		SellingWheat city = gameplay.SellCityPlace.GetComponent<SellingWheat>();
+		Assert.False(city.gameObject.activeSelf);
+		Assert.False(city.sellingCamera.activeSelf);
+		Assert.False(gameplay.truckWheatBags.activeSelf);
+		gameplay.SelectingVehicle(0);
+		Scenes.Meet(gameplay.WheatBagsPickPlace, gameplay.TractorTralli);
+		Assert.True(gameplay.truckWheatBags.activeSelf);
+		Assert.False(gameplay.WheatBagsPickPlace.activeSelf);
+		Assert.True(city.gameObject.activeSelf);
+		Engine.Run(0.1f);
+		Scenes.Meet(city.gameObject, gameplay.TractorTralli);
+		Engine.Run(6f);
+		Assert.True(city.SellMan.activeSelf);
+		Engine.Run(4f);
 		Assert.True(gameplay.GameCompleteController.activeSelf);
 	}
 
