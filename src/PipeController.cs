@@ -63,6 +63,7 @@ public class PipeController : MonoBehaviour {
 			
 			// Stopping the repeat when the trailer leaves keeps the partial load for the next time
 			// it enters.
+			CancelInvoke ("particlupShow");
 			CancelInvoke ("LoadTralli");
 			TralliWheatStatusBg.SetActive (false);
 		}

@@ -61,6 +61,13 @@ public class MachineTests
 
 		pipe.cropCutterController.PipeBtnClick();
 		Scenes.Meet(pipe.gameObject, body);
+		Engine.Run(0.2f);
+		Scenes.Leave(pipe.gameObject, body);
+		Engine.Run(1f);
+		Assert.Equal(0f, pipe.CurrentWheat);
+		Assert.False(pipe.Particlup.activeSelf);
+
+		Scenes.Meet(pipe.gameObject, body);
 		Engine.Run(2f);
 		Assert.InRange(pipe.CurrentWheat, 9f, 10f);
 		Assert.Equal(pipe.CurrentWheat / 100f, pipe.TralliWheatStatus.transform.localScale.x, 3);
