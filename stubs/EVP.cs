@@ -23,10 +23,9 @@ namespace EVP
 			GetComponent<VehicleStandardInput>().target = vehicles[index];
 		}
 
+		/// <summary>Stops the vehicle; the input keeps its target.</summary>
 		public void DisableVehicle(VehicleController vehicle)
 		{
-			VehicleStandardInput input = GetComponent<VehicleStandardInput>();
-			if (input.target == vehicle) input.target = null;
 			if (vehicle) vehicle.speed = 0;
 		}
 	}

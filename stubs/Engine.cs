@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's frame loop: Awake on add, Start once before the first update in
 // the order the scripts were added, FixedUpdate each 0.02 s of game time, Update each frame,
-// Invoke, InvokeRepeating and coroutines by game time, and scene loads at the end of a frame.
+// Invoke, InvokeRepeating and coroutines by game time, scene loads at the end of a frame, and an
+// SDK's later answers at the start of the next frame.
 // Game time runs at Time.timeScale. Run is the one entry through which the host advances time.
 using System;
 using System.Collections;
@@ -23,6 +24,7 @@ namespace UnityEngine
 		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 		static readonly List<Invocation> invocations = new List<Invocation>();
 		static readonly List<KeyValuePair<MonoBehaviour, Stack<IEnumerator>>> routines = new List<KeyValuePair<MonoBehaviour, Stack<IEnumerator>>>();
+		static readonly List<Action> answers = new List<Action>();
 		internal static double GameTime;
 		static double physicsTime;
 		internal static string PendingScene;
@@ -52,12 +54,19 @@ namespace UnityEngine
 			AudioListener.volume = 1f;
 			GameTime = physicsTime = 0;
 			PendingScene = ActiveScene = null;
+			answers.Clear();
 		}
 
 		static bool Live(MonoBehaviour b) { return b && b.gameObject.activeInHierarchy; }
 
+		/// <summary>Runs an SDK's answer at the start of the next frame, after the call has returned.</summary>
+		internal static void NextFrame(Action answer) { answers.Add(answer); }
+
 		static void Frame()
 		{
+			Action[] due = answers.ToArray();
+			answers.Clear();
+			foreach (Action answer in due) answer();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (Live(b) && b.enabled && started.Add(b)) Call(b, "Start", null);
 			double step = FrameTime * (double)Time.timeScale;

@@ -62,9 +62,13 @@ namespace GoogleMobileAds.Api
 
 		public BannerView(string adUnitId, AdSize size, AdPosition position) { this.adUnitId = adUnitId; }
 
+		/// <summary>As the SDK answers a load later, "No fill" comes at the next frame.</summary>
 		public void LoadAd(AdRequest request)
 		{
-			if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+			UnityEngine.Engine.NextFrame(() =>
+			{
+				if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+			});
 		}
 
 		public void Show() { Console.WriteLine("AdMob banner shown " + adUnitId); }

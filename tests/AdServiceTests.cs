@@ -98,9 +98,9 @@ public class AdServiceTests
 	}
 
 	[Fact]
-	public void Job21_BannerShowsAndHidesAndAnalyticsEventsCarryTheVersion()
+	public void Job21_BannerShowsAndHidesFallsBackToAppLovinWithoutFillAndAnalyticsEventsCarryTheVersion()
 	{
-		Play.Fresh();
+		Assert.Contains("AppLovin banner shown", Play.Output(() => Play.Fresh()));
 		string output = Play.Output(() =>
 		{
 			AdInitializer.ShowBannerView();

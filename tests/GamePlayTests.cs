@@ -36,8 +36,9 @@ public class GamePlayTests
 		Assert.Same(gameplay.Tractor, input.target.gameObject);
 		Assert.Same(gameplay.Tractor, gameplay.SelectedVehicle);
 		Assert.Equal("Attach Blade at the back of Tractor", gameplay.ObjectiveText.text);
+		gameplay.Tractor.GetComponent<EVP.VehicleController>().speed = 5f;
 		gameplay.StoppingVehicle();
-		Assert.Null(input.target);
+		Assert.Equal(0f, gameplay.Tractor.GetComponent<EVP.VehicleController>().speed);
 		Assert.Null(gameplay.SelectedVehicle);
 	}
 

@@ -24,6 +24,13 @@ public class MachineTests
 
 		GameObject cultivator = GameObject.FindGameObjectWithTag("Cultivator");
 		gameplay.Tractor.GetComponent<VehicleController>().speed = 5f;
+		Scenes.Meet(cultivator, Scenes.Grounds[0]);
+		string output = Play.Output(() => { gameplay.StoppingVehicle(); Engine.Run(1f); });
+		Assert.DoesNotContain("ERROR", output);
+		Assert.Equal(0f, plough.statusBar.transform.localScale.x);
+		Scenes.Leave(cultivator, Scenes.Grounds[0]);
+		gameplay.SelectingVehicle(2);
+		gameplay.Tractor.GetComponent<VehicleController>().speed = 5f;
 		Engine.Run(0.5f);
 		Assert.Equal(0f, plough.statusBar.transform.localScale.x);
 		Scenes.Meet(cultivator, Scenes.Grounds[0]);
