@@ -148,30 +148,30 @@ public class AdvertisementHandler
 		string adShowDelayFromXML=GetNamedTagFromNodeList(newXml.GetElementsByTagName("AdShowDelay"),"Value");
 
 		XmlNodeList AdvertisementEventList=newXml.GetElementsByTagName("Advertisement");
-		AdEvents=new AdvertisementEvent[AdvertisementEventList.Count];
+		AdvertisementEvent[] adEvents=new AdvertisementEvent[AdvertisementEventList.Count];
 		for (int i = 0; i < AdvertisementEventList.Count; i++)// Advertisment XML Nodes 
 		{
-			AdEvents[i]=new AdvertisementEvent();
+			adEvents[i]=new AdvertisementEvent();
 			XmlElement AdvertisementElement=(XmlElement)AdvertisementEventList[i];
 			
 			string nameOfAdvertisementInEvent=((XmlNode)AdvertisementElement.GetAttributeNode("Name")).InnerXml;
 			XmlNodeList adTypes=((XmlNode)AdvertisementElement).ChildNodes;
-			AdEvents[i].Advertisements=new AdvertisementInfo[GetAdvertisementTypeNodesCountInNodes(adTypes)];
+			adEvents[i].Advertisements=new AdvertisementInfo[GetAdvertisementTypeNodesCountInNodes(adTypes)];
 			
-			AdEvents[i].RawName=nameOfAdvertisementInEvent;
-			AdEvents[i].DefinedName=GetAdEventType(nameOfAdvertisementInEvent);
+			adEvents[i].RawName=nameOfAdvertisementInEvent;
+			adEvents[i].DefinedName=GetAdEventType(nameOfAdvertisementInEvent);
 			// SkipCount is optional; a missing or non-numeric value leaves it at 0, meaning an ad
 			// is chosen every time.
 			try
 			{
 				string SkipCount=((XmlNode)((XmlNode)AdvertisementElement)["SkipCount"]).InnerText;
-				AdEvents[i].SkipCount=int.Parse(SkipCount);
+				adEvents[i].SkipCount=int.Parse(SkipCount);
 			}
 			catch(Exception et)
 			{
 				Debug.Log(et.ToString());	
 			}
-			Debug.Log("I Am Event Of Name "+nameOfAdvertisementInEvent+" Skip Count " +AdEvents[i].SkipCount);
+			Debug.Log("I Am Event Of Name "+nameOfAdvertisementInEvent+" Skip Count " +adEvents[i].SkipCount);
 			int arrayIndex=0;
 			for (int j = 0; j <adTypes.Count; j++)// Advertisment Type For Single Event.... In Case Of (Unity,%) Inside Of Unity There Wiill Be % Tag
 			{
@@ -183,14 +183,14 @@ public class AdvertisementHandler
 				XmlElement adTypeElement=(XmlElement)node;
 				if(node.Name=="AdvertisementType")
 				{
-					AdEvents[i].Advertisements[arrayIndex]=new AdvertisementInfo();
+					adEvents[i].Advertisements[arrayIndex]=new AdvertisementInfo();
 					string nameAdvertisementType=((XmlNode)adTypeElement.GetAttributeNode("Name")).InnerXml;
 					string presentAge=((XmlNode)((XmlNode)adTypeElement)["Percentage"]).InnerText;
 					AdvertisementType adtype=GetAdType(nameAdvertisementType);
 					
-					AdEvents[i].Advertisements[arrayIndex].Type=adtype;
-					AdEvents[i].Advertisements[arrayIndex].RawType=nameAdvertisementType;
-					AdEvents[i].Advertisements[arrayIndex].Percentage=int.Parse(presentAge);
+					adEvents[i].Advertisements[arrayIndex].Type=adtype;
+					adEvents[i].Advertisements[arrayIndex].RawType=nameAdvertisementType;
+					adEvents[i].Advertisements[arrayIndex].Percentage=int.Parse(presentAge);
 					
 					arrayIndex++;
 					
@@ -198,6 +198,8 @@ public class AdvertisementHandler
 				}
 			} 
 		}
+		// The earlier events stay until every event is read, so a parse error leaves them in use.
+		AdEvents=adEvents;
 		
 		// Only AdvertisementType children are counted, as only they are filled.
 		XmlNodeList failureStackList=newXml.GetElementsByTagName("FailureStack");
@@ -540,7 +542,15 @@ public class AdvertisementHandler
 		{
 			Debug.Log("Tring To Read From"+AdsSettingFilePathURL);
 			Debug.Log(www.data);
-            ReadFileFromXMLData(www.data);
+			// A file that fails to read is logged, and the ads still start.
+			try
+			{
+				ReadFileFromXMLData(www.data);
+			}
+			catch(Exception e)
+			{
+				Debug.LogError("Error Reading Server Ads File "+e.Message);
+			}
             AdInitializer.AdFileDidLoaded();
 		}
 		else 
@@ -554,7 +564,15 @@ public class AdvertisementHandler
 			if(wwwDefault.error==null)
 			{
 				Debug.Log(wwwDefault.data);
-                ReadFileFromXMLData(wwwDefault.data);
+				// A file that fails to read is logged, and the ads still start.
+				try
+				{
+					ReadFileFromXMLData(wwwDefault.data);
+				}
+				catch(Exception e)
+				{
+					Debug.LogError("Error Reading Server Ads File "+e.Message);
+				}
                 AdInitializer.AdFileDidLoaded();
 			}
 			else

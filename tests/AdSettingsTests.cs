@@ -25,6 +25,11 @@ public class AdSettingsTests
 		AdvertisementHandler handler = Play.ReloadAdSettings();
 		Assert.Single(handler.AdEvents);
 		Assert.Equal(AdvertisementType.Vungle, handler.GetAdTypeToShowAtAdEvent(AdvertisementEventType.PlayButtonPress));
+
+		string noPercentage = "<AdSettings>" + Event("GamePause", 0, "Admob").Replace("<Percentage>100</Percentage>", "") + "</AdSettings>";
+		Assert.ThrowsAny<System.Exception>(() => handler.ReadFileFromXMLData(noPercentage));
+		Assert.Single(handler.AdEvents);
+		Assert.Equal(AdvertisementType.Vungle, handler.GetAdTypeToShowAtAdEvent(AdvertisementEventType.PlayButtonPress));
 	}
 
 	[Fact]
