@@ -708,9 +708,10 @@ public class AdInitializer : MonoBehaviour
         }
         PlayerPrefs.SetInt("RemoveAds", 1);
         HideBannerView();
-        bannerView.Destroy();
+        // Before the ad settings have loaded there is no banner or interstitial to destroy.
+        bannerView?.Destroy();
 
-        interstitial.Destroy();
+        interstitial?.Destroy();
 
 
 

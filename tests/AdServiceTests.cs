@@ -75,6 +75,13 @@ public class AdServiceTests
 		Assert.DoesNotContain("Ads Failed Till Now", output);
 		Assert.DoesNotContain("Requesting Admob", output);
 		Assert.DoesNotContain("Trying To Show Unity Ads", output);
+
+		// A purchase made before the ad settings have loaded, so no banner or interstitial exists yet.
+		PlayerPrefs.SetInt("RemoveAds", 0);
+		AdInitializer.bannerView = null;
+		AdInitializer.interstitial = null;
+		AdInitializer.DisableAllAds();
+		Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
 	}
 
 	[Fact]
