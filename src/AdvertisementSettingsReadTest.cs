@@ -39,6 +39,7 @@ public class AdvertisementSettingsReadTest : MonoBehaviour {
 		
 		// wait until the download is done
 		yield return www;
+		www.Dispose();
 		Debug.Log("File Data 2");
 	}
 

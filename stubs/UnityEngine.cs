@@ -331,7 +331,7 @@ namespace UnityEngine
 	public class HideInInspector : Attribute { }
 
 	/// <summary>A real HTTP GET, finished when the constructor returns.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public string error;
@@ -350,6 +350,9 @@ namespace UnityEngine
 				error = e.Message;
 			}
 		}
+
+		// The request ends in the constructor, so nothing is left to release.
+		public void Dispose() { }
 	}
 }
 
