@@ -160,6 +160,8 @@ public class HullMachineController : MonoBehaviour {
 			isHullAttach = false;
 			HullMachine.transform.parent = Machines.transform;
 			isHullDown = false;
+			// A lowering still pending would set isHullDown on the detached plough.
+			CancelInvoke ("DownCutter");
 			// Stopping a running raise or lower animation keeps it from moving the plough after it
 			// has been detached.
 			if(HullAttacher.GetComponent<Animation>().IsPlaying("HullUpAnim") || HullAttacher.GetComponent<Animation>().IsPlaying("HullDownAnim")){
