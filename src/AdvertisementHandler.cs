@@ -154,8 +154,8 @@ public class AdvertisementHandler
 			adEvents[i]=new AdvertisementEvent();
 			XmlElement AdvertisementElement=(XmlElement)AdvertisementEventList[i];
 			
-			string nameOfAdvertisementInEvent=((XmlNode)AdvertisementElement.GetAttributeNode("Name")).InnerXml;
-			XmlNodeList adTypes=((XmlNode)AdvertisementElement).ChildNodes;
+			string nameOfAdvertisementInEvent=AdvertisementElement.GetAttributeNode("Name").InnerXml;
+			XmlNodeList adTypes=AdvertisementElement.ChildNodes;
 			adEvents[i].Advertisements=new AdvertisementInfo[GetAdvertisementTypeNodesCountInNodes(adTypes)];
 			
 			adEvents[i].RawName=nameOfAdvertisementInEvent;
@@ -164,7 +164,7 @@ public class AdvertisementHandler
 			// is chosen every time.
 			try
 			{
-				string SkipCount=((XmlNode)((XmlNode)AdvertisementElement)["SkipCount"]).InnerText;
+				string SkipCount=AdvertisementElement["SkipCount"].InnerText;
 				adEvents[i].SkipCount=int.Parse(SkipCount);
 			}
 			catch(Exception et)
@@ -184,13 +184,13 @@ public class AdvertisementHandler
 				if(node.Name=="AdvertisementType")
 				{
 					adEvents[i].Advertisements[arrayIndex]=new AdvertisementInfo();
-					string nameAdvertisementType=((XmlNode)adTypeElement.GetAttributeNode("Name")).InnerXml;
-					string presentAge=((XmlNode)((XmlNode)adTypeElement)["Percentage"]).InnerText;
+					string nameAdvertisementType=adTypeElement.GetAttributeNode("Name").InnerXml;
+					string percentage=adTypeElement["Percentage"].InnerText;
 					AdvertisementType adtype=GetAdType(nameAdvertisementType);
 					
 					adEvents[i].Advertisements[arrayIndex].Type=adtype;
 					adEvents[i].Advertisements[arrayIndex].RawType=nameAdvertisementType;
-					adEvents[i].Advertisements[arrayIndex].Percentage=int.Parse(presentAge);
+					adEvents[i].Advertisements[arrayIndex].Percentage=int.Parse(percentage);
 					
 					arrayIndex++;
 					
@@ -206,7 +206,7 @@ public class AdvertisementHandler
 		int failureStackCount=0;
 		for(int i=0;i<failureStackList.Count;i++)//Failure Stack XML Nodes
 		{
-			XmlNodeList failureStackTypeList=((XmlNode)((XmlElement)failureStackList[i])).ChildNodes;
+			XmlNodeList failureStackTypeList=failureStackList[i].ChildNodes;
 			failureStackCount+=GetAdvertisementTypeNodesCountInNodes(failureStackTypeList);
 		}
 		// Order used when the file has no failure stack entries.
@@ -226,14 +226,14 @@ public class AdvertisementHandler
 			int failureStackTypeIndex=0;
 			for(int i=0;i<failureStackList.Count;i++)
 			{
-				XmlNodeList failureStackTypeList=((XmlNode)((XmlElement)failureStackList[i])).ChildNodes;
+				XmlNodeList failureStackTypeList=failureStackList[i].ChildNodes;
 				for(int j=0;j<failureStackTypeList.Count;j++)//  Failure Stack Node Attached To Types 
 				{
 					XmlNode node=failureStackTypeList[j];
 					XmlElement failureStackTypeElement=(XmlElement)node;
 					if(node.Name=="AdvertisementType")
 					{
-						string nameAdvertisementType=((XmlNode)failureStackTypeElement.GetAttributeNode("Name")).InnerXml;
+						string nameAdvertisementType=failureStackTypeElement.GetAttributeNode("Name").InnerXml;
 						AdvertisementType adtype=GetAdType(nameAdvertisementType);
 						FailureStack[failureStackTypeIndex]=adtype;
 						failureStackTypeIndex++;
@@ -267,7 +267,7 @@ public class AdvertisementHandler
 			Debug.Log("Using Ads From XML");
 			for(int adCounter=0;adCounter<advertisementIDsList.Count;adCounter++)
 			{
-				XmlNodeList adsIdNodes=((XmlNode)((XmlElement)advertisementIDsList[adCounter])).ChildNodes;
+				XmlNodeList adsIdNodes=advertisementIDsList[adCounter].ChildNodes;
 				
 				
 				for(int i=0;i<adsIdNodes.Count;i++)
@@ -277,10 +277,9 @@ public class AdvertisementHandler
 					
 					if(node.Name=="AdvertisementID")
 					{
-						string ServiceNameAdvertisement=((XmlNode)ele.GetAttributeNode("Name")).InnerXml;
-						AdvertisementType adtype=GetAdType(ServiceNameAdvertisement);
+						string ServiceNameAdvertisement=ele.GetAttributeNode("Name").InnerXml;
 						
-						XmlNodeList advertisementServiceIdIDNameNodes=((XmlNode)ele).ChildNodes;
+						XmlNodeList advertisementServiceIdIDNameNodes=ele.ChildNodes;
 						
 						if(node.Name=="AdvertisementID")
 						{
@@ -391,11 +390,11 @@ public class AdvertisementHandler
 			Debug.Log("Using UpdateDialogue From XML");
 			for(int i=0;i<updateVersionDialogueNodeList.Count;i++)
 			{
-				XmlElement node=(XmlElement)updateVersionDialogueNodeList[i]; //  Very Very Unsafe Type Casting...Should Have Been Sucure inplace Of this
-				UpdateDialogueSkipCount=((XmlNode)((XmlNode)node)["SkipCount"]).InnerText;
-				UpdateDialogueText=((XmlNode)((XmlNode)node)["Text"]).InnerText;
+				XmlNode node=updateVersionDialogueNodeList[i];
+				UpdateDialogueSkipCount=node["SkipCount"].InnerText;
+				UpdateDialogueText=node["Text"].InnerText;
 				
-				XmlNodeList UpdateDialogueSettingsList=((XmlNode)node).ChildNodes;
+				XmlNodeList UpdateDialogueSettingsList=node.ChildNodes;
 				for(int j=0;j<UpdateDialogueSettingsList.Count;j++)
 				{
 					XmlNode node2=UpdateDialogueSettingsList[j];
@@ -404,7 +403,7 @@ public class AdvertisementHandler
 					XmlAttribute lastStableVersionNode=((XmlElement)node2).GetAttributeNode("Value");
 					if(node2.Name=="LiveVersion")
 					{
-						UpdateDialogueChangeLog=((XmlNode)lastStableVersionNode).InnerXml;
+						UpdateDialogueChangeLog=lastStableVersionNode.InnerXml;
 						hasUpdateDialogue=true;
 					}
 				}
@@ -456,9 +455,9 @@ public class AdvertisementHandler
 			}
 			else if(node2.Name=="AdvertisementIDName")
 			{
-				string AdServiceAttributeName=((XmlNode)ele.GetAttributeNode("Name")).InnerXml;
+				string AdServiceAttributeName=ele.GetAttributeNode("Name").InnerXml;
 				
-				string AdServiceIdValue=((XmlNode)((XmlNode)ele)["Value"]).InnerText;
+				string AdServiceIdValue=ele["Value"].InnerText;
 				
 				if(AdServiceAttributeName==key)
 				{
