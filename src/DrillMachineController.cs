@@ -190,7 +190,7 @@ public class DrillMachineController : MonoBehaviour {
 		CurrentFarmStatus = cropDrillCount;
 		MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToDrill;
 		FarmStatus();
-		Debug.Log (("CropsCultivated " + CurrentFarmStatus + " min crops to Cultivate " + MaxFarmStatus));
+		Debug.Log ("CropsCultivated " + CurrentFarmStatus + " min crops to Cultivate " + MaxFarmStatus);
 		// flag makes completion fire only once, however many crops are sown past the threshold.
 		if (CurrentFarmStatus >= MaxFarmStatus && flag) {
 			flag = false;
@@ -208,7 +208,7 @@ public class DrillMachineController : MonoBehaviour {
 		Debug.Log ("CropsCultivated " + CurrentFarmStatus + " MaxFarmStatus " + MaxFarmStatus);
 		// Past the maximum the bar is left untouched. Example: 20 of 40 scales it to 0.5 on x.
 		if (CurrentFarmStatus <= MaxFarmStatus) {
-			float percentage = (float)CurrentFarmStatus / (float)MaxFarmStatus;					
+			float percentage = CurrentFarmStatus / MaxFarmStatus;					
 			if (statusBar) {
 				statusBar.transform.localScale = new Vector3 (percentage, 1f, 1f);
 			}

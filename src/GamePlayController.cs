@@ -453,11 +453,10 @@ public class GamePlayController : MonoBehaviour {
 		MyAdvertisementManager.OnShowNativeAds(5);
 		
         lockFrom = PlayerPrefs.GetInt("lockFrom");
-		int index = LevelNo;
         Debug.Log("lockFrom = " + lockFrom + " , levelNo = " + LevelNo);
         // Unlocks the next level only when the finished level is at or past the unlock point and
         // is not the last one. Example: lockFrom 4, level 4, 10 total gives lockFrom 5.
-        if (lockFrom <= index && index < (PlayerPrefs.GetInt("TotalLevels") - 1))
+        if (lockFrom <= LevelNo && LevelNo < (PlayerPrefs.GetInt("TotalLevels") - 1))
         {
             lockFrom = lockFrom + 1;
             PlayerPrefs.SetInt("lockFrom", lockFrom);

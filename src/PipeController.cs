@@ -124,23 +124,22 @@ public class PipeController : MonoBehaviour {
 			
 			if (TralliWheatStatus) {
 				TralliWheatStatus.transform.localScale = new Vector3 (Percentage, 1, 1);
-				float newPTg = Percentage ;
 				
 				TralliWheat.SetActive (true);
 				
 				float transparency = 1;
 				// The wheat fades in over the first 20%. For example, 10% full gives alpha 0.5,
 				// and from 20% on alpha is 1.
-				if (newPTg < 0.2) {
+				if (Percentage < 0.2) {
 					
-					transparency = newPTg * 5;
+					transparency = Percentage * 5;
 				}
 				TralliWheat.GetComponent<Renderer> ().material.color = new Color (TralliWheat.GetComponent<Renderer> ().material.color.r, 
 				                                                                                  TralliWheat.GetComponent<Renderer> ().material.color.g, 
 				                                                                                  TralliWheat.GetComponent<Renderer> ().material.color.b, transparency);
 				
-				TralliWheat.transform.localScale = new Vector3 (1, newPTg, 0.7292127f);
-				Debug.Log ("Percentage " + Percentage + " Transparency " + transparency + " value " + newPTg);
+				TralliWheat.transform.localScale = new Vector3 (1, Percentage, 0.7292127f);
+				Debug.Log ("Percentage " + Percentage + " Transparency " + transparency + " value " + Percentage);
 				
 			}
 			if (CurrentWheat >= totalWheat) {
