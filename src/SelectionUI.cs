@@ -22,7 +22,7 @@ public class SelectionUI : MonoBehaviour {
 	{
 		
 		// Rewritten on every start, so the value here always wins over any saved one.
-		PlayerPrefs.SetInt ("TotalLevels", 20);
+		PlayerPrefs.SetInt ("TotalLevels", MASHGameplaySettings.getTotalNoOfLevels());
 
 		LevelNo = PlayerPrefs.GetInt ("LevelNo");
 		lockFrom = PlayerPrefs.GetInt ("lockFrom");
