@@ -339,7 +339,7 @@ public class AdInitializer : MonoBehaviour
         {
             bannerView.Show();
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             Debug.Log("Exception Hiding Banner");
         }
@@ -355,7 +355,7 @@ public class AdInitializer : MonoBehaviour
 
 
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             
             Debug.Log("Exception Hiding Banner");
@@ -373,7 +373,7 @@ public class AdInitializer : MonoBehaviour
             e = e + " v " + GetbundleVersion();
             Analytics.MonoSingleton<Analytics.Flurry>.Instance.LogEvent(e);
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             Debug.Log("Loging Flurry");
         }
@@ -624,7 +624,7 @@ public class AdInitializer : MonoBehaviour
                 ShowAdOnAdFailure(AdvertisementType.UnityAd);
             }
         }
-        catch (Exception e)
+        catch (Exception)
 
         {
 

@@ -30,7 +30,7 @@ public class AdvertisementHandler
 			XMLDoc1.Load(storageSettingsFilePath);
 			Debug.Log ("Read File Done");
 		}
-		catch(Exception e)
+		catch(Exception)
 		{
 			Debug.LogError("No File Found At Persistance Storage... Trying To Save Assets File To Storage");
 			//Persistance has No File Or We Have No Permission....! Try Reading From Assets And Saving It To Storage as well
@@ -45,7 +45,7 @@ public class AdvertisementHandler
 				Debug.Log ("Read File Done");
 			}
 			//No File Found At Assets And We Have No Permission To Write In Storage..... Best Of Luck
-			catch(Exception e2)
+			catch(Exception)
 			{
 				Debug.LogError("No File Found At Assets As Well... Trying To Save Hard Coded XML To Storage");
 
