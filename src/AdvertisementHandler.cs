@@ -380,7 +380,7 @@ public class AdvertisementHandler
 		// The prompt is enabled only when a LiveVersion child exists; SkipCount and Text must then
 		// also be present and numeric or parsing below throws.
 		bool hasUpdateDialogue=false;
-		string UpdateDialogueChangeLog="?"; //Should Come From XML
+		string UpdateDialogueLiveVersion="?"; //Should Come From XML
 		string UpdateDialogueSkipCount="?";
 		string UpdateDialogueText="?";
 		
@@ -403,7 +403,7 @@ public class AdvertisementHandler
 					XmlAttribute lastStableVersionNode=((XmlElement)node2).GetAttributeNode("Value");
 					if(node2.Name=="LiveVersion")
 					{
-						UpdateDialogueChangeLog=lastStableVersionNode.InnerXml;
+						UpdateDialogueLiveVersion=lastStableVersionNode.InnerXml;
 						hasUpdateDialogue=true;
 					}
 				}
@@ -412,14 +412,14 @@ public class AdvertisementHandler
 		
 		
 		
-		Debug.Log("Update Dialue Values Are "+hasUpdateDialogue+ " | "+UpdateDialogueChangeLog+" | "+UpdateDialogueSkipCount+" | "+UpdateDialogueText);
+		Debug.Log("Update Dialue Values Are "+hasUpdateDialogue+ " | "+UpdateDialogueLiveVersion+" | "+UpdateDialogueSkipCount+" | "+UpdateDialogueText);
 		if(hasUpdateDialogue)
 		{
 		Debug.Log("Setting Ad Initializer ");
 			AdInitializer.ShouldShowUpdateDialogue=true;
 			AdInitializer.UpdateDialogueSkipCount=int.Parse(UpdateDialogueSkipCount);
 			AdInitializer.UpdateDialogueText=UpdateDialogueText;
-			AdInitializer.UpdateDialogueVersion=float.Parse(UpdateDialogueChangeLog,System.Globalization.CultureInfo.InvariantCulture);
+			AdInitializer.UpdateDialogueVersion=float.Parse(UpdateDialogueLiveVersion,System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		// Must run after all events are filled, because picking relies on the ranges and
